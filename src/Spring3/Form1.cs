@@ -181,9 +181,8 @@ namespace Spring3
             int left = 80; //pBSpringの左端のx座標
             int gap = 12;
 
-            Graphics g = this.CreateGraphics();
-            float width = g.VisibleClipBounds.Width;
-            float height = g.VisibleClipBounds.Height;
+            float width = this.ClientSize.Width;
+            float height = this.ClientSize.Height;
             float pBw = (width - left) / 3f - gap; //pBSpringの幅, 1番目と2番目のPictureBoxの隙間を合わせて12。
             float pBh = height - 2 * gap; //pBSpringの高さ 上下の隙間を合わせて24。
 
