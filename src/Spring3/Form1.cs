@@ -239,7 +239,6 @@ namespace Spring3
 
             PointF[] pF = new PointF[3 * nDiv + 1];
             penBlack.Color = Color.DodgerBlue;
-            penBlack.Color = Color.DodgerBlue;
             for (int i = 0; i <= 3 * nDiv; i++)
             {
                 x = l / nDiv * i - l;
