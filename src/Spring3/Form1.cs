@@ -62,10 +62,10 @@ namespace Spring3
             Pen penBlack = new Pen(Color.Gray, 0f);    //太さは画素単位
             g.DrawLine(penBlack, xmin0, (float)0.0, xmax0, (float)0.0);  //横軸
 
-            float grav = 24.5f;
+            float stretch = 24.5f;
             g.DrawLine(penBlack, xmin0, l, xmax0, l);
-            g.DrawLine(penBlack, xmin0, grav + l, xmax0, grav + l);
-            g.DrawLine(penBlack, xmin0, 2 * grav + l, xmax0, 2 * grav + l);
+            g.DrawLine(penBlack, xmin0, stretch + l, xmax0, stretch + l);
+            g.DrawLine(penBlack, xmin0, 2 * stretch + l, xmax0, 2 * stretch + l);
 
             DrawSpring(g);
         }
