@@ -75,19 +75,18 @@ namespace Spring3
             //ばね振り子の軌道を再現する
             const float tc = l; //転換時刻
 
-            float t1 = t * 1;
             float dx = l / nDiv; //Δx
             float dt1 = (float)0.245;
             float x;
 
             xs[0] = 0;
-            if (t1 <= tc)  //そのまま落下する場合
+            if (t <= tc)  //そのまま落下する場合
             {
-                int t1_2 = (int)(t1 / dx);
+                int t1_2 = (int)(t / dx);
                 for (int i = 1; i <= t1_2; i++)
                 {
                     x = dx * i;
-                    xs[i] = (float)(x + dt1 * dx * i * (2f * t1 - dx * i));
+                    xs[i] = (float)(x + dt1 * dx * i * (2f * t - dx * i));
                 }
                 for (int i = t1_2 + 1; i <= nDiv; i++)
                 {
@@ -95,45 +94,45 @@ namespace Spring3
                     xs[i] = (float)(x + (float)0.245 * t * t);
                 }
             }
-            else if (t1 <= 3 * tc) //落下して転換する場合
+            else if (t <= 3 * tc) //落下して転換する場合
             {
-                if (t1 <= tc * 2)
+                if (t <= tc * 2)
                 {
-                    int t1_2 = (int)((2 * tc - t1) / dx);
+                    int t1_2 = (int)((2 * tc - t) / dx);
                     for (int i = 1; i <= t1_2; i++)
                     {
                         x = dx * i;
-                        xs[i] = (float)(x + dt1 * dx * i * (2f * t1 - dx * i));
+                        xs[i] = (float)(x + dt1 * dx * i * (2f * t - dx * i));
                     }
 
                     for (int i = t1_2 + 1; i <= nDiv; i++)
                     {
                         x = dx * i;
-                        xs[i] = (float)(x - dt1 * (2f * x * x - 40 * dx * i + (2 * tc - t1) * (2 * tc - t1)));
+                        xs[i] = (float)(x - dt1 * (2f * x * x - 40 * dx * i + (2 * tc - t) * (2 * tc - t)));
                     }
                 }
                 else // tが2tcから3tcまで
                 {
-                    int t1_2 = (int)((t1 - 2 * tc) / dx);
+                    int t1_2 = (int)((t - 2 * tc) / dx);
                     for (int i = 1; i <= t1_2; i++)
                     {
                         x = dx * i;
-                        xs[i] = x - dt1 * dx * i * (dx * i - 2 * (4 * tc - t1));
+                        xs[i] = x - dt1 * dx * i * (dx * i - 2 * (4 * tc - t));
                     }
                     for (int i = t1_2 + 1; i <= nDiv; i++)
                     {
                         x = dx * i;
-                        xs[i] = (float)(x - dt1 * (2f * x * x - 40 * dx * i + (t1 - 2 * tc) * (t1 - 2 * tc)));
+                        xs[i] = (float)(x - dt1 * (2f * x * x - 40 * dx * i + (t - 2 * tc) * (t - 2 * tc)));
                     }
                 }
             }
-            else if (t1 <= 4 * tc) //転換して落下する場合
+            else if (t <= 4 * tc) //転換して落下する場合
             {
-                int t1_2 = (int)((4 * tc - t1) / dx);
+                int t1_2 = (int)((4 * tc - t) / dx);
                 for (int i = 1; i <= t1_2; i++)
                 {
                     x = dx * i;
-                    xs[i] = (float)(x - dt1 * dx * i * (dx * i - 2 * (4 * tc - t1)));
+                    xs[i] = (float)(x - dt1 * dx * i * (dx * i - 2 * (4 * tc - t)));
                 }
                 for (int i = t1_2 + 1; i <= nDiv; i++)
                 {
