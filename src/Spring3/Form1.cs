@@ -82,13 +82,13 @@ namespace Spring3
             xs[0] = 0;
             if (t <= tc)  //そのまま落下する場合
             {
-                int t1_2 = (int)(t / dx);
-                for (int i = 1; i <= t1_2; i++)
+                int iFront = (int)(t / dx);
+                for (int i = 1; i <= iFront; i++)
                 {
                     x = dx * i;
                     xs[i] = (float)(x + dt1 * dx * i * (2f * t - dx * i));
                 }
-                for (int i = t1_2 + 1; i <= nDiv; i++)
+                for (int i = iFront + 1; i <= nDiv; i++)
                 {
                     x = dx * i;
                     xs[i] = (float)(x + (float)0.245 * t * t);
@@ -98,14 +98,14 @@ namespace Spring3
             {
                 if (t <= tc * 2)
                 {
-                    int t1_2 = (int)((2 * tc - t) / dx);
-                    for (int i = 1; i <= t1_2; i++)
+                    int iFront = (int)((2 * tc - t) / dx);
+                    for (int i = 1; i <= iFront; i++)
                     {
                         x = dx * i;
                         xs[i] = (float)(x + dt1 * dx * i * (2f * t - dx * i));
                     }
 
-                    for (int i = t1_2 + 1; i <= nDiv; i++)
+                    for (int i = iFront + 1; i <= nDiv; i++)
                     {
                         x = dx * i;
                         xs[i] = (float)(x - dt1 * (2f * x * x - 40 * dx * i + (2 * tc - t) * (2 * tc - t)));
@@ -113,13 +113,13 @@ namespace Spring3
                 }
                 else // tが2tcから3tcまで
                 {
-                    int t1_2 = (int)((t - 2 * tc) / dx);
-                    for (int i = 1; i <= t1_2; i++)
+                    int iFront = (int)((t - 2 * tc) / dx);
+                    for (int i = 1; i <= iFront; i++)
                     {
                         x = dx * i;
                         xs[i] = x - dt1 * dx * i * (dx * i - 2 * (4 * tc - t));
                     }
-                    for (int i = t1_2 + 1; i <= nDiv; i++)
+                    for (int i = iFront + 1; i <= nDiv; i++)
                     {
                         x = dx * i;
                         xs[i] = (float)(x - dt1 * (2f * x * x - 40 * dx * i + (t - 2 * tc) * (t - 2 * tc)));
@@ -128,13 +128,13 @@ namespace Spring3
             }
             else if (t <= 4 * tc) //転換して落下する場合
             {
-                int t1_2 = (int)((4 * tc - t) / dx);
-                for (int i = 1; i <= t1_2; i++)
+                int iFront = (int)((4 * tc - t) / dx);
+                for (int i = 1; i <= iFront; i++)
                 {
                     x = dx * i;
                     xs[i] = (float)(x - dt1 * dx * i * (dx * i - 2 * (4 * tc - t)));
                 }
-                for (int i = t1_2 + 1; i <= nDiv; i++)
+                for (int i = iFront + 1; i <= nDiv; i++)
                 {
                     x = dx * i;
                     xs[i] = (float)(x + (float)0.245 * (4 * tc - t) * (4 * tc - t));
