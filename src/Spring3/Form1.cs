@@ -86,12 +86,12 @@ namespace Spring3
                 for (int i = 1; i <= iFront; i++)
                 {
                     x = dx * i;
-                    xs[i] = (float)(x + halfGrav * dx * i * (2f * t - dx * i));
+                    xs[i] = x + halfGrav * dx * i * (2f * t - dx * i);
                 }
                 for (int i = iFront + 1; i <= nDiv; i++)
                 {
                     x = dx * i;
-                    xs[i] = (float)(x + halfGrav * t * t);
+                    xs[i] = x + halfGrav * t * t;
                 }
             }
             else if (t <= 3 * tc) //落下して転換する場合
@@ -102,13 +102,13 @@ namespace Spring3
                     for (int i = 1; i <= iFront; i++)
                     {
                         x = dx * i;
-                        xs[i] = (float)(x + halfGrav * dx * i * (2f * t - dx * i));
+                        xs[i] = x + halfGrav * dx * i * (2f * t - dx * i);
                     }
 
                     for (int i = iFront + 1; i <= nDiv; i++)
                     {
                         x = dx * i;
-                        xs[i] = (float)(x - halfGrav * (2f * x * x - 40 * dx * i + (2 * tc - t) * (2 * tc - t)));
+                        xs[i] = x - halfGrav * (2f * x * x - 40 * dx * i + (2 * tc - t) * (2 * tc - t));
                     }
                 }
                 else // tが2tcから3tcまで
@@ -122,7 +122,7 @@ namespace Spring3
                     for (int i = iFront + 1; i <= nDiv; i++)
                     {
                         x = dx * i;
-                        xs[i] = (float)(x - halfGrav * (2f * x * x - 40 * dx * i + (t - 2 * tc) * (t - 2 * tc)));
+                        xs[i] = x - halfGrav * (2f * x * x - 40 * dx * i + (t - 2 * tc) * (t - 2 * tc));
                     }
                 }
             }
@@ -132,12 +132,12 @@ namespace Spring3
                 for (int i = 1; i <= iFront; i++)
                 {
                     x = dx * i;
-                    xs[i] = (float)(x - halfGrav * dx * i * (dx * i - 2 * (4 * tc - t)));
+                    xs[i] = x - halfGrav * dx * i * (dx * i - 2 * (4 * tc - t));
                 }
                 for (int i = iFront + 1; i <= nDiv; i++)
                 {
                     x = dx * i;
-                    xs[i] = (float)(x + halfGrav * (4 * tc - t) * (4 * tc - t));
+                    xs[i] = x + halfGrav * (4 * tc - t) * (4 * tc - t);
                 }
             }
 
